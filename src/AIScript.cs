@@ -393,9 +393,8 @@ public class AIScript : MonoBehaviour {
         else if (GameManager.instance.choiceCount > 4 && GameManager.instance.choiceCount < 9)
         {
             int count = 0;
-            // firstcard is the card that pushed the count to 3. Its suit becomes trump, and that
-            // suit is not always the candidate i.
-            Transform firstcard = null;
+            // namedSuit is the candidate i whose count reached 3; it becomes trump.
+            int namedSuit = 0;
             for (int i = 1; i < 5; i++)
             {
                 if (i != GameManager.instance.propositial_trump)
@@ -413,7 +412,7 @@ public class AIScript : MonoBehaviour {
                         if (card.GetComponent<Card>().cardTypeNumber == i && card.GetComponent<Card>()._cardnumber > 10) { count++; }
                         if (card.GetComponent<Card>()._cardnumber == 11 && card.GetComponent<Card>().cardTypeNumber == type1) { count++; }
                         if (card.GetComponent<Card>()._cardnumber == 14 && card.GetComponent<Card>().cardTypeNumber != i) { count++; }
-                        if (count > 2) { firstcard = card; break; }
+                        if (count > 2) { namedSuit = i; break; }
                     }
                 }
                 if (count > 2) { break; }
@@ -439,7 +438,7 @@ public class AIScript : MonoBehaviour {
                     GameManager.instance.UsTypesNum.Add(0);
                     GameManager.instance.ThemTypesNum.Add(1);
                 }
-                GameManager.instance.game_trump = firstcard.GetComponent<Card>().cardTypeNumber;
+                GameManager.instance.game_trump = namedSuit;
                 GameManager.instance.UpdateTrump();
                 GameManager.instance.addBowers();
                 StartCoroutine(GameManager.instance.Sorting());
@@ -664,10 +663,7 @@ public class AIScript : MonoBehaviour {
 
                                 foreach (Transform card1 in this.transform)
                                 {
-                                    // This reads the outer card's suit and not card1's, so the
-                                    // count becomes the hand size and not the number of cards in
-                                    // that suit.
-                                    int typ1 = card.GetComponent<Card>().cardTypeNumber;
+                                    int typ1 = card1.GetComponent<Card>().cardTypeNumber;
                                     if (typ == typ1)
                                     {
                                         print("typebulundu");
@@ -678,18 +674,17 @@ public class AIScript : MonoBehaviour {
                                 otherCardCount += GameManager.instance.heighestAvailableCount(typ);
 
    
-                                // ntype is game_trump + 2 with any value above 3 set to 0, so a
-                                // suit of 1 becomes 3 and a suit of 2 becomes 0. A suit that
-                                // matches it is treated as having 5 cards instead of 6.
+                                // ntype is the suit of trump's colour (1 and 3, 2 and 4). A
+                                // suit that matches it is treated as having 5 cards instead of 6.
                                 int ntype = GameManager.instance.game_trump + 2;
-                                if (ntype > 3) { ntype = 0; }
+                                if (ntype > 4) { ntype -= 4; }
                                 if (ntype == typ) { otherCardCount = 5 - otherCardCount; } else { otherCardCount = 6 - otherCardCount; }
                                 if (otherCardCount < 3)
                                 {
                                     int tcardcount = 0;
                                     foreach (Transform card1 in this.transform)
                                     {
-                                        int typ1 = card.GetComponent<Card>().cardTypeNumber;
+                                        int typ1 = card1.GetComponent<Card>().cardTypeNumber;
                                         if (GameManager.instance.game_trump == typ1)
                                         {
                                             print("typebulundu");
@@ -813,9 +808,7 @@ public class AIScript : MonoBehaviour {
                                         if (trump.GetComponent<Card>().cardTypeNumber == GameManager.instance.game_trump) {
                                             if (cardnum == 0 || cardnum < trump.GetComponent<Card>()._cardnumber)
                                             {
-                                                // This compares the card's suit number, not its card
-                                                // number, with highestTrump.
-                                                if (trump.GetComponent<Card>().cardTypeNumber > GameManager.instance.highestTrump()) {
+                                                if (trump.GetComponent<Card>()._cardnumber > GameManager.instance.highestTrump()) {
                                                     cardnum = trump.GetComponent<Card>()._cardnumber;
                                                     throwed_card = trump;
                                                     cardDecided = true;
@@ -915,9 +908,7 @@ public class AIScript : MonoBehaviour {
 							{
 								if (cardnum == 0 || cardnum < card.GetComponent<Card>()._cardnumber)
 								{
-									// Here cardnum is tested instead of the card's number, and
-									// since it starts at 0 this check fails at first.
-									if (cardnum > GameManager.instance.highestTrump()) {
+									if (card.GetComponent<Card>()._cardnumber > GameManager.instance.highestTrump()) {
 										cardnum = card.GetComponent<Card>()._cardnumber;
 										throwed_card = card;
 										cardDecided = true;

@@ -26,6 +26,7 @@ public class GameService : MonoBehaviour
 	{
 		print("currentededed");
 		leaderboardButton.SetActive(false);
+		leaderboardButton1.SetActive(false);
 		// On Android, silent authentication runs only after the player has signed in once through
 		// ConnectButtonPress. Other platforms always try it.
 		if (Application.platform != RuntimePlatform.Android || (Application.platform == RuntimePlatform.Android && PlayerPrefs.HasKey("IsPlayerSignedBefore")))

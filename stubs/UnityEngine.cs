@@ -362,7 +362,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "EuchreTable");
+		public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "EuchreTable");
 
 		public static void OpenURL(string url)
 		{
