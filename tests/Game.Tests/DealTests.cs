@@ -9,7 +9,7 @@ using static Table;
 public class DealTests
 {
 	// Hands with which every AI seat passes in both rounds, the turned-up 9D offered.
-	static readonly string[] weakHands = { "AD JD JC AC AH", "10D QD 9C 10C QC", "KD 9H 10H QH KH", "9S 10S QS KS KC" };
+	internal static readonly string[] weakHands = { "AD JD JC AC AH", "10D QD 9C 10C QC", "KD 9H 10H QH KH", "9S 10S QS KS KC" };
 
 	[Fact]
 	public void AllPassGivesEachSeatOneDecisionARoundForEveryDealerThenRedeals()
