@@ -22,7 +22,6 @@ namespace GooglePlayGames
 	{
 		public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
 		public Dictionary<string, long> scores = new Dictionary<string, long>();
-		public bool authenticated;
 		string defaultLeaderboard;
 
 		public ILocalUser localUser
@@ -38,7 +37,6 @@ namespace GooglePlayGames
 
 		public void Authenticate(Action<bool> callback)
 		{
-			authenticated = true;
 			callback(true);
 		}
 

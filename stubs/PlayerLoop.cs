@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class PlayerLoop
 	{
-		public const float step = 0.02f;
+		internal const float step = 0.02f;
 		internal const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -109,15 +109,6 @@ namespace UnityEngine
 				Frame();
 			}
 			while (--maxFrames > 0 && (coroutines.Count > 0 || tweens.Count > 0 || behaviours.Any(b => !b.started && Live(b))));
-		}
-
-		/// <summary>Runs the frames of the given number of seconds.</summary>
-		public static void Run(float seconds)
-		{
-			for (float t = 0; t < seconds; t += step)
-			{
-				Frame();
-			}
 		}
 
 		/// <summary>Clicks the shown button of that name, as a tap does; false where none is shown.</summary>

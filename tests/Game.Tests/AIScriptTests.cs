@@ -52,7 +52,7 @@ public class AIScriptTests
 	{
 		game.currentPlayer = seat;
 		game.hands[seat].GetComponent<AIScript>().AIThrowDecider();
-		PlayerLoop.Run(0.6f);
+		Run(0.6f);
 		Assert.Equal(seat == 3 ? 0 : seat + 1, game.currentPlayer);
 		return Cards(game.deskTweenPos[seat]);
 	}
@@ -77,18 +77,14 @@ public class AIScriptTests
 	}
 
 	[Fact]
-	public void LeadingCountsTheSuitOfEachCardInTheHand()
+	public void LeadingCountsTheCardsLeftInASuit()
 	{
 		// The AC is out, so the KC is the highest club left and four clubs are still unseen.
 		Play(1, "", "KC 9H 10H 9S 10S");
 		game.typeofThrowedCards.Add(2);
 		game.numberofThrowedCards.Add(14);
 		Assert.Equal("KC", Throw(1));
-	}
 
-	[Fact]
-	public void LeadingTakesTheSuitOfTrumpsColourAsFiveCards()
-	{
 		// Trump is clubs, so spades lack their J: with the AS out and KS, QS held, two spades
 		// are unseen and hidden trumps remain, so the lowest card is led instead of the KS.
 		Play(2, "", "KS QS 9H 10H 9D");

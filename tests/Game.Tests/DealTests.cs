@@ -51,7 +51,7 @@ public class DealTests
 		Assert.Equal(21, game.hands.SelectMany(h => h.Cast<Transform>()).Append(game.offeredCard).Select(c => c.name).Distinct().Count());
 		Assert.All(game.hands[1].Cast<Transform>(), card => Assert.Equal("Back", card.GetComponent<Image>().sprite.name));
 		Rig("JD", "9S 10S QS KS AS", "9D 10D QD 9C 10C", "JH 9H 10H QH KH", "JC QC KC AC JS");
-		PlayerLoop.Run(1.1f);
+		Run(1.1f);
 		Assert.Equal(1, game.game_trump);
 		Assert.Equal("Trump: Diamonds", game.trumpText.text);
 		Assert.Equal("Order up", game.DecisionTextPanel.transform.GetChild(1).GetComponent<Text>().text);
@@ -81,7 +81,7 @@ public class DealTests
 	{
 		Launch(3);
 		PlayerTakesAllFive();
-		PlayerLoop.Run(1f);
+		Run(1f);
 		Assert.Equal("4", game.TrickPointsText[0].text);
 		while (game.dealer == 3) PlayerLoop.Frame();
 		Assert.Equal(new[] { 2, 0 }, game.teamPoints);
@@ -124,7 +124,7 @@ public class DealTests
 		Assert.Contains("Ad shown: interstitial", shown);
 		Assert.Equal(new[] { 0, 0 }, game.teamPoints);
 		Assert.All(bursts.Skip(1).Zip(bursts), pair => Assert.InRange(pair.First - pair.Second, 0.45f, 0.55f));
-		PlayerLoop.Run(1f);
+		Run(1f);
 		Transform[] fireworks = Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.gameObject.tag == "FireWorks").ToArray();
 		Assert.Equal(5, fireworks.Length);
 		Assert.Equal(5, fireworks.Select(f => f.GetChild(0).GetComponent<Image>().color).Distinct().Count());

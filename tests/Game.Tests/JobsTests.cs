@@ -73,7 +73,7 @@ public class JobsTests
 		}
 		Assert.Equal("Si el triunfo es espadas...", TutorialScript.instance.tutoTexts[0].text);
 		float turned = TutorialScript.instance.circle1.localEulerAngles.z;
-		PlayerLoop.Run(0.5f);
+		Run(0.5f);
 		Assert.InRange(TutorialScript.instance.circle1.localEulerAngles.z - turned, 29f, 32f);
 		PlayerLoop.Click("NextButtonTutorial");
 		Assert.True(TutorialScript.instance.ScorePanel.activeSelf);

@@ -84,6 +84,11 @@ static class Table
 		game.addBowers();
 	}
 
+	public static void Run(float seconds)
+	{
+		for (float start = Time.time; Time.time < start + seconds - 0.001f;) { PlayerLoop.Frame(); }
+	}
+
 	public static string Cards(Transform holder)
 	{
 		return string.Join(" ", holder.Cast<Transform>().Select(card => card.name));
