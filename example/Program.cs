@@ -34,7 +34,7 @@ public static class Program
 		return string.Join(" ", holder.Cast<Transform>().Select(card => card.name));
 	}
 
-	public static void PrintScreen()
+	static void PrintScreen()
 	{
 		foreach (Text text in UnityEngine.Object.FindObjectsOfType(typeof(Text)))
 		{
