@@ -45,6 +45,11 @@ public static class Program
 		if (game.deckHolder.activeSelf) Console.WriteLine("Offered: " + Cards(game.deckHolder.transform));
 		Console.WriteLine("Desk: " + string.Join(" | ", game.deskTweenPos.Select(Cards)));
 		Console.WriteLine("Hand: " + Cards(game.hands[0]));
+		IEnumerable<Image> images = UnityEngine.Object.FindObjectsOfType(typeof(Image)).Cast<Image>();
+		Console.WriteLine("Images: " + string.Join(" ", images.Where(i => i.sprite != null && i.GetComponent<Card>() == null).Select(i => i.name + "=" + i.sprite.name)));
+		GameObject[] bursts = GameObject.FindGameObjectsWithTag("FireWorks");
+		IEnumerable<Color> colors = bursts.Select(burst => burst.transform.GetChild(0).GetComponent<Image>().color);
+		if (bursts.Length > 0) Console.WriteLine("Fireworks: " + string.Join(" ", colors.Select(c => "RGB(" + c.r + "," + c.g + "," + c.b + ")")));
 		IEnumerable<Button> buttons = UnityEngine.Object.FindObjectsOfType(typeof(Button)).Cast<Button>();
 		Console.WriteLine("Buttons: " + string.Join(" ", buttons.Where(b => b.GetComponent<Card>() == null).Select(b => b.name)));
 		Console.WriteLine();

@@ -61,6 +61,10 @@ public class GameManager : MonoBehaviour
 	public bool isPlayerSignedIn;
 	public string totalCoinOfPlayer;
 
+	// The scene's firework spots and colours: the spawner uses one of each a burst.
+	List<Transform> fireworksSpots;
+	List<Color> fireworksColors;
+
 	void Awake()
 	{
 		instance = this;
@@ -79,6 +83,8 @@ public class GameManager : MonoBehaviour
 			gameService.InitAfterFirstLaunch();
 		}
 		AdManager.instance.ShowBanner();
+		fireworksSpots = new List<Transform>(FireworksSpawner.instance.fireworksTransformList);
+		fireworksColors = new List<Color>(FireworksSpawner.instance.fireworksColors);
 		currentPlayer = NextSeat(dealer);
 		StartHand();
 	}
@@ -404,6 +410,8 @@ public class GameManager : MonoBehaviour
 		{
 			resultText.gameObject.SetActive(true);
 			resultText.text = teamPoints[0] + " - " + teamPoints[1];
+			FireworksSpawner.instance.fireworksTransformList = new List<Transform>(fireworksSpots);
+			FireworksSpawner.instance.fireworksColors = new List<Color>(fireworksColors);
 			FireworksSpawner.instance.fireworksCount = 5;
 			AdManager.instance.ShowInterstitial();
 			teamPoints[0] = 0;
@@ -482,7 +490,7 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Removes every card, hides the labels, maker icons, trick points, panels and arrows, and resets
+	/// Removes every card and firework burst, hides the labels, maker icons, trick points, panels and arrows, and resets
 	/// the deal's state.
 	/// </summary>
 	public void CleanGame()
@@ -496,6 +504,7 @@ public class GameManager : MonoBehaviour
 			foreach (Transform card in slot) { Destroy(card.gameObject); }
 		}
 		foreach (Transform card in deckHolder.transform) { Destroy(card.gameObject); }
+		foreach (GameObject burst in GameObject.FindGameObjectsWithTag("FireWorks")) { Destroy(burst); }
 		foreach (Transform label in DecisionTextPanel.transform) { label.gameObject.SetActive(false); }
 		foreach (GameObject maker in MakerSprites) { maker.SetActive(false); }
 		foreach (Text textpoints in TrickPointsText)

@@ -101,6 +101,11 @@ namespace UnityEngine
 			activeSelf = value;
 		}
 
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			return PlayerLoop.objects.Where(o => o.activeInHierarchy && o.tag == tag).ToArray();
+		}
+
 		public T GetComponent<T>()
 		{
 			return components.OfType<T>().FirstOrDefault();
@@ -246,12 +251,6 @@ namespace UnityEngine
 		public static int Range(int min, int max)
 		{
 			return random.Next(min, max);
-		}
-
-		// Both bounds are included.
-		public static float Range(float min, float max)
-		{
-			return min + (float)(random.Next(0, 1000001) / 1000000.0) * (max - min);
 		}
 	}
 

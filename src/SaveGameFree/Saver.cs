@@ -47,16 +47,17 @@ namespace SaveGameFree
 		}
 
 		/// <summary>
-		/// Where nothing was saved under that name, a new T is returned and OnLoaded is not raised.
+		/// Where nothing was saved under that name, or the serializer could not read it, a new T is
+		/// returned and OnLoaded is not raised.
 		/// </summary>
 		public static T Load<T> (string fileName) where T : new()
 		{
 			string filePath = Path.Combine (Application.persistentDataPath, fileName);
-			if (!File.Exists (filePath))
+			T obj = File.Exists (filePath) ? serializer.Deserialize<T> (filePath) : default (T);
+			if (obj == null)
 			{
 				return new T ();
 			}
-			T obj = serializer.Deserialize<T> (filePath);
 			OnLoaded?.Invoke (obj);
 			return obj;
 		}

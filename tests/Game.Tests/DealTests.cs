@@ -105,31 +105,41 @@ public class DealTests
 	}
 
 	[Fact]
-	public void ATeamReachingTenWinsAndSetsOffTheFireworks()
+	public void ATeamReachingTenWinsAndSetsOffTheFireworksAtEachWin()
 	{
 		Launch(3);
-		game.teamPoints[0] = 8;
-		string shown = Output(() => PlayerTakesAllFive());
-		List<float> bursts = new List<float>();
-		shown += Output(() =>
+		// Seat 2 deals this hand, so that the player bids first in the hand after the win.
+		game.dealer = 2;
+		for (int win = 0; win < 2; win++)
 		{
-			while (bursts.Count < 5 && Time.time < 100)
+			game.teamPoints[0] = 8;
+			string shown = Output(() =>
 			{
-				PlayerLoop.Frame();
-				int count = Object.FindObjectsOfType(typeof(Transform)).Count(t => ((Transform)t).gameObject.tag == "FireWorks");
-				if (count > bursts.Count) bursts.Add(Time.time);
-			}
-		});
-		Assert.Equal("10 - 0", game.resultText.text);
-		Assert.Contains("Ad shown: interstitial", shown);
-		Assert.Equal(new[] { 0, 0 }, game.teamPoints);
-		Assert.All(bursts.Skip(1).Zip(bursts), pair => Assert.InRange(pair.First - pair.Second, 0.45f, 0.55f));
-		Run(1f);
-		Transform[] fireworks = Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Where(t => t.gameObject.tag == "FireWorks").ToArray();
-		Assert.Equal(5, fireworks.Length);
-		Assert.Equal(5, fireworks.Select(f => f.GetChild(0).GetComponent<Image>().color).Distinct().Count());
-		Assert.All(fireworks, f => Assert.Equal(f.GetChild(0).GetComponent<Image>().color, f.GetChild(2).GetComponent<Image>().color));
-		Assert.Equal(5, fireworks.Select(f => f.localPosition.x).Distinct().Count());
-		Assert.Single(FireworksSpawner.instance.fireworksTransformList);
+				PlayerTakesAllFive();
+				while (game.teamPoints[0] == 8) PlayerLoop.Frame();
+			});
+			List<float> bursts = new List<float>();
+			float start = Time.time;
+			shown += Output(() =>
+			{
+				while (bursts.Count < 5 && Time.time < start + 100)
+				{
+					PlayerLoop.Frame();
+					int count = GameObject.FindGameObjectsWithTag("FireWorks").Length;
+					if (count > bursts.Count) bursts.Add(Time.time);
+				}
+			});
+			Assert.Equal("10 - 0", game.resultText.text);
+			Assert.Contains("Ad shown: interstitial", shown);
+			Assert.Equal(new[] { 0, 0 }, game.teamPoints);
+			Assert.All(bursts.Skip(1).Zip(bursts), pair => Assert.InRange(pair.First - pair.Second, 0.45f, 0.55f));
+			Run(1f);
+			Transform[] fireworks = GameObject.FindGameObjectsWithTag("FireWorks").Select(f => f.transform).ToArray();
+			Assert.Equal(5, fireworks.Length);
+			Assert.Equal(5, fireworks.Select(f => f.GetChild(0).GetComponent<Image>().color).Distinct().Count());
+			Assert.All(fireworks, f => Assert.Equal(f.GetChild(0).GetComponent<Image>().color, f.GetChild(2).GetComponent<Image>().color));
+			Assert.Equal(5, fireworks.Select(f => f.localPosition.x).Distinct().Count());
+			Assert.Single(FireworksSpawner.instance.fireworksTransformList);
+		}
 	}
 }

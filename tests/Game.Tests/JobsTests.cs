@@ -98,7 +98,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void GamesDatasLoadsWhatSaverSavedAndIsFreshWhereNothingWas()
+	public void GamesDatasLoadsWhatSaverSavedAndIsFreshWhereNothingWasOrItCannotBeRead()
 	{
 		string log = Output(() => Launch(), true);
 		Assert.Equal(0, UnityEngine.Object.FindObjectOfType<GamesDatas>().demoData.cardCount);
@@ -111,6 +111,12 @@ public class JobsTests
 		log = Output(() => Relaunch(), true);
 		Assert.Equal(7, UnityEngine.Object.FindObjectOfType<GamesDatas>().demoData.cardCount);
 		Assert.Contains("Loaded Successfully: [GameData] card Count: 7", log);
+
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, "gameData"), "{\"cardCount\":7}");
+		log = Output(() => Relaunch(), true);
+		Assert.Equal(0, UnityEngine.Object.FindObjectOfType<GamesDatas>().demoData.cardCount);
+		Assert.Contains("FormatException", log);
+		Assert.DoesNotContain("Loaded", log);
 	}
 
 	[Fact]
