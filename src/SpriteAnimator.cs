@@ -15,7 +15,7 @@ public class SpriteAnimator : MonoBehaviour {
 
 	void ChangeAnimationImage()
 	{
-		if (i == animationSprites.Length - 1) {
+		if (i == animationSprites.Length) {
 			i = 0;
 		}
 		childImage.sprite = animationSprites [i];

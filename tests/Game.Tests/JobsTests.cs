@@ -94,7 +94,7 @@ public class JobsTests
 			string name = animator.childImage.sprite?.name;
 			if (name != null && (shown.Count == 0 || shown[^1] != name)) shown.Add(name);
 		}
-		Assert.Equal(new[] { "Frame0", "Frame1", "Frame2", "Frame0" }, shown.Take(4));
+		Assert.Equal(new[] { "Frame0", "Frame1", "Frame2", "Frame3", "Frame0" }, shown.Take(5));
 	}
 
 	[Fact]
