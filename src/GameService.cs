@@ -31,6 +31,9 @@ public class GameService : MonoBehaviour
 		// ConnectButtonPress. Other platforms always try it.
 		if (Application.platform != RuntimePlatform.Android || (Application.platform == RuntimePlatform.Android && PlayerPrefs.HasKey("IsPlayerSignedBefore")))
 		{
+			// The sign-in buttons are hidden while authentication runs and shown again if it fails.
+			signInButton.SetActive(false);
+			signInButton1.SetActive(false);
 			Social.localUser.Authenticate(delegate (bool success)
 			{
 				if (success)
@@ -52,11 +55,12 @@ public class GameService : MonoBehaviour
 						leaderboardButton1.SetActive(true);
 					}
 				}
+				else
+				{
+					signInButton.SetActive(true);
+					signInButton1.SetActive(true);
+				}
 			});
-			// These run as soon as Authenticate is called, so the sign-in buttons stay hidden
-			// whether or not authentication succeeds.
-			signInButton.SetActive(false);
-			signInButton1.SetActive(false);
 		}
 	}
 	public void InitAfterFirstLaunch()
@@ -69,6 +73,8 @@ public class GameService : MonoBehaviour
 
 	public void ConnectButtonPress()
 	{
+		signInButton.SetActive(false);
+		signInButton1.SetActive(false);
 		Social.localUser.Authenticate(delegate (bool success)
 		{
 			if (success)
@@ -92,9 +98,12 @@ public class GameService : MonoBehaviour
 					leaderboardButton1.SetActive(true);
 				}
                         }
+			else
+			{
+				signInButton.SetActive(true);
+				signInButton1.SetActive(true);
+			}
 		});
-		signInButton.SetActive(false);
-		signInButton1.SetActive(false);
 	}
 	public void showLeaderBoard()
 	{

@@ -29,5 +29,11 @@ public class GamesDatas : MonoBehaviour
 		{
 				Debug.Log ("Saved Succesfully: " + obj.ToString ());
 		}
+
+		private void OnDestroy ()
+		{
+				Saver.OnSaved -= Saver_OnSaved;
+				Saver.OnLoaded -= Saver_OnLoaded;
+		}
 		
 }

@@ -1,6 +1,6 @@
 // Stand-in for Google Play Games (GooglePlayGames), a sign-in and leaderboard service that is not
-// rebuilt: the local player signs in at once, and the player's leaderboard scores are held in
-// memory (scores, by leaderboard id).
+// rebuilt: the local player signs in at once, or cancels where cancelSignIn is set, and the
+// player's leaderboard scores are held in memory (scores, by leaderboard id).
 using System;
 using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
@@ -22,6 +22,7 @@ namespace GooglePlayGames
 	{
 		public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
 		public Dictionary<string, long> scores = new Dictionary<string, long>();
+		public bool cancelSignIn;
 		string defaultLeaderboard;
 
 		public ILocalUser localUser
@@ -37,7 +38,7 @@ namespace GooglePlayGames
 
 		public void Authenticate(Action<bool> callback)
 		{
-			callback(true);
+			callback(!cancelSignIn);
 		}
 
 		public void SetDefaultLeaderboardForUI(string leaderboardId)

@@ -161,6 +161,10 @@ public class JobsTests
 		PlayGamesPlatform.Instance.scores["YOUR_LEADERBOARD_ID"] = 250;
 		Launch();
 		Assert.Equal(new[] { true, true, false, false }, SignInState());
+		PlayGamesPlatform.Instance.cancelSignIn = true;
+		PlayerLoop.Click("SignIn");
+		Assert.Equal(new[] { true, true, false, false }, SignInState());
+		PlayGamesPlatform.Instance.cancelSignIn = false;
 		PlayerLoop.Click("SignIn");
 		Assert.Equal(new[] { false, false, true, true }, SignInState());
 		Assert.True(game.isPlayerSignedIn);
@@ -170,6 +174,12 @@ public class JobsTests
 		Assert.Equal(new[] { false, false, true, true }, SignInState());
 		Assert.Equal("250", game.coinText1.text);
 		Assert.Equal("Leaderboard shown: YOUR_LEADERBOARD_ID\n", Output(() => PlayerLoop.Click("Leaderboard1")));
+
+		// A cancelled silent sign-in shows the sign-in buttons again.
+		PlayGamesPlatform.Instance.cancelSignIn = true;
+		Relaunch();
+		PlayGamesPlatform.Instance.cancelSignIn = false;
+		Assert.Equal(new[] { true, true, false, false }, SignInState());
 	}
 
 	[Fact]

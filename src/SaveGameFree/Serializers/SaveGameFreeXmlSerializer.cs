@@ -17,7 +17,7 @@ namespace SaveGameFree.Serializers
 					try
 					{
 							XmlSerializer xmlSerializer = new XmlSerializer (obj.GetType ());
-							FileStream fileStream = File.Create (filePath);
+							using FileStream fileStream = File.Create (filePath);
 
 							xmlSerializer.Serialize (fileStream, obj);
 
@@ -36,7 +36,7 @@ namespace SaveGameFree.Serializers
 					try
 					{
 							XmlSerializer xmlSerializer = new XmlSerializer (typeof(T));
-							FileStream fileStream = File.OpenRead (filePath);
+							using FileStream fileStream = File.OpenRead (filePath);
 							XmlReaderSettings readerSettings = new XmlReaderSettings ();
 							// DTDs are prohibited and there is no resolver, so documents with a
 							// DOCTYPE are rejected and external entities are never fetched.
