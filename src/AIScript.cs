@@ -838,12 +838,12 @@ public class AIScript : MonoBehaviour {
                                 GameManager.instance.highestTrump();
                                 // The partner seat is two seats before this one, wrapping within
                                 // 0..3. For seat 1 it is seat 3.
-                                int opponent = GameManager.instance.currentPlayer;
-                                opponent--;
-                                if (opponent < 0) { opponent = 3; }
-                                opponent--;
-                                if (opponent < 0) { opponent = 3; }
-                                if (GameManager.instance.whohastrick == opponent)
+                                int partner = GameManager.instance.currentPlayer;
+                                partner--;
+                                if (partner < 0) { partner = 3; }
+                                partner--;
+                                if (partner < 0) { partner = 3; }
+                                if (GameManager.instance.whohastrick == partner)
                                 {
                                     foreach (Transform trump in transform)
                                     {
@@ -897,12 +897,12 @@ public class AIScript : MonoBehaviour {
                     else if (!GameManager.instance.hasTrump) {
                         if (GameManager.instance.throwedcardCount == 3) {
 					GameManager.instance.highestTrump();
-						int opponent = GameManager.instance.currentPlayer;
-						opponent--;
-                        if (opponent < 0) { opponent = 3; }
-                        opponent--;
-                        if (opponent < 0) { opponent = 3; }
-                        if (opponent != GameManager.instance.whohastrick)
+						int partner = GameManager.instance.currentPlayer;
+						partner--;
+                        if (partner < 0) { partner = 3; }
+                        partner--;
+                        if (partner < 0) { partner = 3; }
+                        if (partner != GameManager.instance.whohastrick)
                         {
 							if (card.GetComponent<Card>().cardTypeNumber == GameManager.instance.firstThrowedCard.GetComponent<Card>().cardTypeNumber)
 							{
@@ -998,12 +998,12 @@ public class AIScript : MonoBehaviour {
                 }
 				
 				GameManager.instance.highestTrump();
-				int opponent = GameManager.instance.currentPlayer;
-				opponent--;
-                if (opponent < 0) { opponent = 3; }
-                opponent--;
-                if (opponent < 0) { opponent = 3; }
-                if (opponent != GameManager.instance.whohastrick)
+				int partner = GameManager.instance.currentPlayer;
+				partner--;
+                if (partner < 0) { partner = 3; }
+                partner--;
+                if (partner < 0) { partner = 3; }
+                if (partner != GameManager.instance.whohastrick)
                 {
                     if (!trumpexist)
                     {
