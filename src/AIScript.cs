@@ -23,13 +23,13 @@ public class AIScript : MonoBehaviour {
     public bool PlayAloneDecide() {
       
 
-        // type1 is the suit two steps after the proposed trump, wrapping within 1..4; with trump 3
+        // sameColorSuit is two steps after the proposed trump, wrapping within 1..4; with trump 3
         // it becomes 4 and then 1. Its card numbered 11 is scored together with the trump cards.
-        int type1 = GameManager.instance.propositial_trump;
-        type1++;
-        if (type1 > 4) { type1 = 1; }
-        type1++;
-        if (type1 > 4) { type1 = 1; }
+        int sameColorSuit = GameManager.instance.propositial_trump;
+        sameColorSuit++;
+        if (sameColorSuit > 4) { sameColorSuit = 1; }
+        sameColorSuit++;
+        if (sameColorSuit > 4) { sameColorSuit = 1; }
 
         int suitCount = 0;
         
@@ -84,14 +84,14 @@ public class AIScript : MonoBehaviour {
                 }
 
             }
-            // Extra points come from the type1 card numbered 11 and from every card numbered 14
-            // outside the trump suit.
+            // Extra points come from the sameColorSuit card numbered 11 and from every card numbered
+            // 14 outside the trump suit.
             foreach (Transform card in this.transform)
             {
                 print("deneme play alone1");
-                // This check does not exclude trump cards by suit, but type1 is never the trump
-                // suit, so the trump 11 counted in the chain is not counted again here.
-                if (card.GetComponent<Card>().cardTypeNumber == type1 && card.GetComponent<Card>()._cardnumber == 11) { suitCount++; }
+                // This check does not exclude trump cards by suit, but sameColorSuit is never the
+                // trump suit, so the trump 11 counted in the chain is not counted again here.
+                if (card.GetComponent<Card>().cardTypeNumber == sameColorSuit && card.GetComponent<Card>()._cardnumber == 11) { suitCount++; }
                 if (card.GetComponent<Card>().cardTypeNumber != GameManager.instance.propositial_trump && card.GetComponent<Card>()._cardnumber == 14) { suitCount++; }
             }
             // At least 5 points are needed to go alone. For example trump 11, 14 and 13 give 3,
@@ -106,13 +106,13 @@ public class AIScript : MonoBehaviour {
             {
                 if (i != GameManager.instance.propositial_trump)
                 {
-                    // type1 is recomputed from the candidate suit i with the same two-step wrap as
-                    // above.
-                    type1 = i;
-                    type1++;
-                    if (type1 > 4) { type1 = 1; }
-                    type1++;
-                    if (type1 > 4) { type1 = 1; }
+                    // sameColorSuit is recomputed from the candidate suit i with the same two-step
+                    // wrap as above.
+                    sameColorSuit = i;
+                    sameColorSuit++;
+                    if (sameColorSuit > 4) { sameColorSuit = 1; }
+                    sameColorSuit++;
+                    if (sameColorSuit > 4) { sameColorSuit = 1; }
                     int count = 0;
 
 
@@ -150,9 +150,9 @@ public class AIScript : MonoBehaviour {
                     }
                     foreach (Transform card in this.transform)
                     {
-                        // Cards numbered 14 outside the candidate suit and the type1 card numbered
-                        // 11 each add a point.
-                        if ((card.GetComponent<Card>().cardTypeNumber != i && card.GetComponent<Card>()._cardnumber == 14) || (card.GetComponent<Card>().cardTypeNumber == type1 && card.GetComponent<Card>()._cardnumber == 11))
+                        // Cards numbered 14 outside the candidate suit and the sameColorSuit card
+                        // numbered 11 each add a point.
+                        if ((card.GetComponent<Card>().cardTypeNumber != i && card.GetComponent<Card>()._cardnumber == 14) || (card.GetComponent<Card>().cardTypeNumber == sameColorSuit && card.GetComponent<Card>()._cardnumber == 11))
                         { count++; }
                     }
                     if (count > 4)
@@ -301,13 +301,13 @@ public class AIScript : MonoBehaviour {
         }
         else if (GameManager.instance.propositial_trumpdecide && GameManager.instance.choiceCount < 5)
         {
-            // type1 is the suit two steps after the proposed trump, wrapping within 1..4, the same
-            // as in PlayAloneDecide.
-            int type1 = GameManager.instance.propositial_trump;
-            type1++;
-            if (type1 > 4) { type1 = 1; }
-            type1++;
-            if (type1 > 4) { type1 = 1; }
+            // sameColorSuit is two steps after the proposed trump, wrapping within 1..4, the same as
+            // in PlayAloneDecide.
+            int sameColorSuit = GameManager.instance.propositial_trump;
+            sameColorSuit++;
+            if (sameColorSuit > 4) { sameColorSuit = 1; }
+            sameColorSuit++;
+            if (sameColorSuit > 4) { sameColorSuit = 1; }
             int count = 0;
 
             if (GameManager.instance.currentPlayer == GameManager.instance.dealer && GameManager.instance.offeredCard.GetComponent<Card>()._cardnumber > 10) { count++; }
@@ -351,14 +351,14 @@ public class AIScript : MonoBehaviour {
             else
             {
                 // Otherwise the trump count is carried into this scan, where non-trump 14s and the
-                // type1 card numbered 11 also add. The call is made on the first card that pushes
-                // the total past 2, and the method returns at once.
+                // sameColorSuit card numbered 11 also add. The call is made on the first card that
+                // pushes the total past 2, and the method returns at once.
                 foreach (Transform card in this.transform)                             
                 {
                     if (card.GetComponent<Card>().cardTypeNumber != GameManager.instance.propositial_trump)             
                     {                                                                                                    
                         if (card.GetComponent<Card>()._cardnumber == 14) { count++; }                                    
-                        if (card.GetComponent<Card>()._cardnumber == 11 && card.GetComponent<Card>().cardTypeNumber == type1) { count++; }
+                        if (card.GetComponent<Card>()._cardnumber == 11 && card.GetComponent<Card>().cardTypeNumber == sameColorSuit) { count++; }
                         if (count > 2)
                         {
                             GameManager.instance.makerPlayer = GameManager.instance.currentPlayer;
@@ -399,18 +399,18 @@ public class AIScript : MonoBehaviour {
             {
                 if (i != GameManager.instance.propositial_trump)
                 {
-                    int type1 = i;
-                    type1++;
-                    if (type1 > 4) { type1 = 1; }
-                    type1++;
-                    if (type1 > 4) { type1 = 1; }
+                    int sameColorSuit = i;
+                    sameColorSuit++;
+                    if (sameColorSuit > 4) { sameColorSuit = 1; }
+                    sameColorSuit++;
+                    if (sameColorSuit > 4) { sameColorSuit = 1; }
                     // count is reset for each suit. The break on line 352 relies on count still
                     // holding the last suit's total.
                     count = 0;
                     foreach (Transform card in this.transform)
                     {
                         if (card.GetComponent<Card>().cardTypeNumber == i && card.GetComponent<Card>()._cardnumber > 10) { count++; }
-                        if (card.GetComponent<Card>()._cardnumber == 11 && card.GetComponent<Card>().cardTypeNumber == type1) { count++; }
+                        if (card.GetComponent<Card>()._cardnumber == 11 && card.GetComponent<Card>().cardTypeNumber == sameColorSuit) { count++; }
                         if (card.GetComponent<Card>()._cardnumber == 14 && card.GetComponent<Card>().cardTypeNumber != i) { count++; }
                         if (count > 2) { namedSuit = i; break; }
                     }
@@ -674,11 +674,11 @@ public class AIScript : MonoBehaviour {
                                 otherCardCount += GameManager.instance.heighestAvailableCount(typ);
 
    
-                                // ntype is the suit of trump's colour (1 and 3, 2 and 4). A
+                                // sameColorSuit is the suit of trump's colour (1 and 3, 2 and 4). A
                                 // suit that matches it is treated as having 5 cards instead of 6.
-                                int ntype = GameManager.instance.game_trump + 2;
-                                if (ntype > 4) { ntype -= 4; }
-                                if (ntype == typ) { otherCardCount = 5 - otherCardCount; } else { otherCardCount = 6 - otherCardCount; }
+                                int sameColorSuit = GameManager.instance.game_trump + 2;
+                                if (sameColorSuit > 4) { sameColorSuit -= 4; }
+                                if (sameColorSuit == typ) { otherCardCount = 5 - otherCardCount; } else { otherCardCount = 6 - otherCardCount; }
                                 if (otherCardCount < 3)
                                 {
                                     int tcardcount = 0;

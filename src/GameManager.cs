@@ -240,7 +240,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void addBowers()
 	{
-		int partner = game_trump > 2 ? game_trump - 2 : game_trump + 2;
+		int sameColorSuit = game_trump > 2 ? game_trump - 2 : game_trump + 2;
 		List<Transform> cards = new List<Transform> { offeredCard };
 		foreach (Transform hand in hands)
 		{
@@ -251,7 +251,7 @@ public class GameManager : MonoBehaviour
 			Card c = card.GetComponent<Card>();
 			if (c._cardnumber != 11) { continue; }
 			if (c.cardTypeNumber == game_trump) { c._cardnumber = 16; }
-			else if (c.cardTypeNumber == partner)
+			else if (c.cardTypeNumber == sameColorSuit)
 			{
 				c.cardTypeNumber = game_trump;
 				c._cardnumber = 15;
@@ -463,10 +463,10 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public int heighestAvailable(int type)
 	{
-		int partner = game_trump > 2 ? game_trump - 2 : game_trump + 2;
+		int sameColorSuit = game_trump > 2 ? game_trump - 2 : game_trump + 2;
 		for (int number = 16; number > 8; number--)
 		{
-			bool inSuit = number > 14 ? type == game_trump : number != 11 || (type != game_trump && type != partner);
+			bool inSuit = number > 14 ? type == game_trump : number != 11 || (type != game_trump && type != sameColorSuit);
 			if (inSuit && !Played(type, number)) { return number; }
 		}
 		return 0;

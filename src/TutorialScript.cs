@@ -169,14 +169,14 @@ public class TutorialScript : MonoBehaviour
 
 		// Advancing the suit twice with wrap-around gives the same-colour suit: 1 to 3, 2 to 4, 3
 		// to 1, 4 to 2. This matches the second J in the texts.
-		int temp = cardType;
-		temp++;
-		if (temp > 4) { temp = 1; }
-		temp++;
-		if (temp > 4) { temp = 1; }
-		// Slots 1 and 0 use offset 2, the one the loop skips, from the partner suit and the trump
+		int sameColorSuit = cardType;
+		sameColorSuit++;
+		if (sameColorSuit > 4) { sameColorSuit = 1; }
+		sameColorSuit++;
+		if (sameColorSuit > 4) { sameColorSuit = 1; }
+		// Slots 1 and 0 use offset 2, the one the loop skips, from the same-colour suit and the trump
 		// suit.
-		cardImages[1].sprite = GameManager.instance.cardSprites[(temp - 1) * 6 + 2];
+		cardImages[1].sprite = GameManager.instance.cardSprites[(sameColorSuit - 1) * 6 + 2];
 		cardImages[0].sprite = GameManager.instance.cardSprites[(cardType - 1) * 6 + 2];
 	}
 
