@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using static Table;
 
-public class JobsTests
+public class FeatureTests
 {
 	static LanguageManager language
 	{
