@@ -174,8 +174,8 @@ public class TutorialScript : MonoBehaviour
 		if (sameColorSuit > 4) { sameColorSuit = 1; }
 		sameColorSuit++;
 		if (sameColorSuit > 4) { sameColorSuit = 1; }
-		// Slots 1 and 0 use offset 2, the one the loop skips, from the same-colour suit and the trump
-		// suit.
+		// Slots 1 and 0 use offset 2, the one the loop skips, from the same-colour suit and the
+		// trump suit.
 		cardImages[1].sprite = GameManager.instance.cardSprites[(sameColorSuit - 1) * 6 + 2];
 		cardImages[0].sprite = GameManager.instance.cardSprites[(cardType - 1) * 6 + 2];
 	}
